@@ -1,0 +1,13 @@
+using AppodealAds.Unity.Android;
+using AppodealAds.Unity.Common;
+
+namespace AppodealAds.Unity {
+    internal class AppodealAdsClientFactory {
+        /// <summary>
+        /// Always returns the Android client; there is no other platform branch here.
+        /// </summary>
+        internal static IAppodealAdsClient GetAppodealAdsClient() {
+            return new AndroidAppodealClient();
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class _createPoint : MonoBehaviour 
+{
+	public float TimeSpawn = 3.5f;
+	public GameObject ObjectForDestroy;
+	public GameObject Player;
+	public GameObject[] Scenes;
+	public float MaxDist;
+
+	/// <summary>
+	/// Once the player is within MaxDist, this spawns scenery here and destroys ObjectForDestroy.
+	/// </summary>
+	void Update () 
+	{
+		TimeSpawn -= Time.deltaTime;
+		if (Vector3.Distance (transform.position, Player.transform.position) <= MaxDist) 
+		{
+			if (TimeSpawn <= 0) 
+			{
+				// The int overload of Random.Range excludes the upper bound.
+				Instantiate (Scenes [Random.Range (0, Scenes.Length - 1)], transform.position, transform.rotation);
+				TimeSpawn = 3;
+			}
+			if (TimeSpawn > 0) 
+			{
+				Instantiate (Scenes [0], transform.position, transform.rotation);
+			}
+			Destroy (ObjectForDestroy.gameObject);
+		}
+	}
+}
