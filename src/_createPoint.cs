@@ -18,8 +18,8 @@ public class _createPoint : MonoBehaviour
 		{
 			if (TimeSpawn <= 0) 
 			{
-				// The int overload of Random.Range excludes the upper bound.
-				Instantiate (Scenes [Random.Range (0, Scenes.Length - 1)], transform.position, transform.rotation);
+				// The int overload of Random.Range excludes the upper bound, so any of Scenes can come.
+				Instantiate (Scenes [Random.Range (0, Scenes.Length)], transform.position, transform.rotation);
 				TimeSpawn = 3;
 			}
 			if (TimeSpawn > 0) 

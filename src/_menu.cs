@@ -119,8 +119,8 @@ public class _menu : MonoBehaviour
             }
         }
 
-       // Range(0, 1) with int arguments excludes the upper bound, so this always shows MyGames[0].
-       MyGames[UnityEngine.Random.Range(0, 1)].SetActive(true);
+       // Shows one of MyGames at random; the int Range excludes the upper bound.
+       MyGames[UnityEngine.Random.Range(0, MyGames.Length)].SetActive(true);
 
     }
     private void Update()
@@ -301,9 +301,8 @@ public class _menu : MonoBehaviour
             if (BBac.GetComponent<_button>().IsClick)
             {
                 isWindow = 0;
-                // Same Range(0, 1) as in Start, so only MyGames[0] comes back when leaving the
-                // shop.
-                MyGames[UnityEngine.Random.Range(0, 1)].SetActive(true);
+                // As in Start, one of MyGames comes back at random when leaving the shop.
+                MyGames[UnityEngine.Random.Range(0, MyGames.Length)].SetActive(true);
                 BBac.GetComponent<_button>().IsClick = false;
             }
             if (BTakeSkin.GetComponent<_button>().IsClick)
