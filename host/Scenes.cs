@@ -137,13 +137,13 @@ public static partial class Game
 		p.Timer = Text ("Timer", cam);
 		p.TextHp = Text ("Hp", cam);
 
-		// CreatePoint spawns chunks ahead; the start ground goes with the first one.
+		// CreatePoint spawns chunks ahead, the first at once; the start ground goes with it.
 		GameObject point = Obj ("CreatePoint", null, 0, 0, 30);
 		point.tag = "CreatePoint";
 		var create = point.AddComponent<_createPoint> ();
 		create.ObjectForDestroy = Obj ("Ground");
 		create.Player = player;
-		create.MaxDist = 25;
+		create.MaxDist = 35;
 		create.Scenes = new[] { Chunk ("Chunk0", prefabs, 1, sound, effect), Chunk ("Chunk1", prefabs, -1, sound, effect) };
 		ui.CreatePoint = point;
 		ui.SceneNew = Obj ("SceneNew", null, Lane, active: false);
