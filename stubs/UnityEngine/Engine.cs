@@ -26,6 +26,7 @@ namespace UnityEngine
 			scenes = builders;
 			quit = false;
 			Time.timeScale = 1;
+			Input.acceleration = default;
 			sceneToLoad = 0;
 			Load ();
 		}

@@ -48,7 +48,7 @@ namespace UnityEngine
 			prefs.Clear ();
 			foreach (string[] p in File.Exists (path) ? File.ReadAllLines (path).Select (l => l.Split (' ')) : [])
 			{
-				prefs[p[0]] = p[1] == "i" ? int.Parse (p[2]) : float.Parse (p[2], CultureInfo.InvariantCulture);
+				prefs[p[0]] = p[1] == "i" ? (object) int.Parse (p[2]) : float.Parse (p[2], CultureInfo.InvariantCulture);
 			}
 		}
 
