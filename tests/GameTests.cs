@@ -143,7 +143,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void LevelSpawnsChunksAheadAndSpentObjectsGo ()
+	public void LevelSpawnsEveryChunkAheadAndSpentObjectsGo ()
 	{
 		Play ();
 		Assert.Null (Find ("Ground"));
@@ -154,14 +154,21 @@ public class GameTests
 		Until (() => Find ("CreatePoint").transform.position.z == 90);
 		Assert.Contains (GameObject.FindGameObjectsWithTag ("Scene"), c => c.transform.position.z == 60);
 		Assert.True (sound == null);
+		for (int i = 0; i < 10 && Find ("Chunk1(Clone)") == null; i++)
+		{
+			Play ();
+			Until (() => Find ("CreatePoint").transform.position.z == 90);
+		}
+		Assert.NotNull (Find ("Chunk1(Clone)"));
 	}
 
 	[Fact]
 	public void DeathShowsTheBodyThenFreezesOnTheRecordScreen ()
 	{
 		Die ();
-		var body = Find ("DeadBody(Clone)");
-		Assert.Equal (body, Get<_lookAt> ("Camera").Target);
+		GameObject body = Find ("DeadBody(Clone)");
+		Assert.NotNull (body);
+		Assert.Same (body, Get<_lookAt> ("Camera").Target);
 		Assert.Equal (1, Time.timeScale);
 		Run ("wait 2.1");
 		Assert.Equal (0, Time.timeScale);
@@ -205,8 +212,11 @@ public class GameTests
 		Assert.Equal (6, Runner.Speed);
 		Assert.Equal ("3", Text ("Timer"));
 		Assert.All (GameObject.FindGameObjectsWithTag ("Scene"), c => Assert.True (c.transform.position.z > player.transform.position.z));
+		player.GetComponent<_health> ().Health = 0;
+		Run ("wait 2.1");
+		Assert.False (player.activeSelf);
+		Assert.NotNull (Find ("RestartDead"));
 		Assert.Null (Find ("Revive"));
-		Assert.Equal (1, Get<_gameInterface> ("Camera").NamOfSaveMe);
 	}
 
 	[Fact]
