@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Session;
@@ -14,7 +13,7 @@ public class GameTests
 	[Fact]
 	public void LessonFreezesTheFirstGameUntilItsButton ()
 	{
-		Start ("click Play", "wait 1.1", "wait 1");
+		Start ("click Play", "wait 2.1");
 		Assert.NotNull (Find ("Lesson"));
 		Assert.Equal (0, Time.timeScale);
 		Assert.Equal ("3", Text ("Timer"));
