@@ -168,6 +168,7 @@ namespace UnityEngine
 			parent?.children.Add (copy.transform);
 			copy.transform.localPosition = transform.localPosition;
 			copy.transform.localRotation = transform.localRotation;
+			// The transform, always the first component, is copied above.
 			foreach (Component c in components.Skip (1))
 			{
 				Component part = c.Clone ();
