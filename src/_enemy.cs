@@ -20,7 +20,7 @@ public class _enemy : MonoBehaviour
 
 	void Update () 
 	{
-		if (Player == enabled) 
+		if (Player != null) 
 		{
 			if (Player.transform.GetComponent<_player> ().FindObj == transform) 
 			{

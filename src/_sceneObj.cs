@@ -23,8 +23,7 @@ public class _sceneObj : MonoBehaviour
     }
     void Update()
     {
-        // Compares the object with a bool; this decides whether the distance is refreshed.
-        if (Target == enabled)
+        if (Target != null)
         {
             IsDist = Vector3.Distance(transform.position, Target.transform.position);
         }
