@@ -149,10 +149,10 @@ namespace UnityEngine
 	}
 }
 
+// The scripts name this namespace but call nothing in it; they load scenes by Application.LoadLevel.
 namespace UnityEngine.SceneManagement
 {
 	public static class SceneManager
 	{
-		public static void LoadScene (int sceneBuildIndex) => Engine.sceneToLoad = sceneBuildIndex;
 	}
 }
