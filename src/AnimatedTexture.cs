@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Cycles the frames at fps. It writes to the shared material, so every renderer using that

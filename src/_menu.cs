@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Main menu and shop controller, switched by isWindow: 0 is the menu, 1 the shop, 2 loading the

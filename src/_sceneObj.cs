@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Pickup or mine: coins and health fly toward the target once within MinDist and are collected

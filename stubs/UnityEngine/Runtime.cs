@@ -148,11 +148,3 @@ namespace UnityEngine
 		public string text = string.Empty;
 	}
 }
-
-// The scripts name this namespace but call nothing in it; they load scenes by Application.LoadLevel.
-namespace UnityEngine.SceneManagement
-{
-	public static class SceneManager
-	{
-	}
-}
