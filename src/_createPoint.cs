@@ -22,7 +22,7 @@ public class _createPoint : MonoBehaviour
 				Instantiate (Scenes [Random.Range (0, Scenes.Length)], transform.position, transform.rotation);
 				TimeSpawn = 3;
 			}
-			if (TimeSpawn > 0) 
+			else 
 			{
 				Instantiate (Scenes [0], transform.position, transform.rotation);
 			}

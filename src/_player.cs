@@ -40,8 +40,8 @@ public class _player : MonoBehaviour
     {
         if (SaveMe == true)
         {
-            // Started on every frame while SaveMe is true, so several coroutines can overlap until
-            // one of them clears the flag after three seconds.
+            // Cleared at once, so one revive starts one countdown.
+            SaveMe = false;
             StartCoroutine(WaitForWithSaveMe());
         }
         if (StartGame == true)
@@ -75,7 +75,7 @@ public class _player : MonoBehaviour
             {
                 Instantiate(BulletUp, BulletUpSpawn.transform.position, Quaternion.identity);
                 Instantiate(BulletFight, MuzleFlash.transform.position, Quaternion.identity);
-                if (FindObj.GetComponent<_health>() != null)
+                if (FindObj != null && FindObj.GetComponent<_health>() != null)
                 {
                     // Each shot does 10 damage plus the weapon power from _activator; _textDamage
                     // shows the same sum.
@@ -143,7 +143,7 @@ public class _player : MonoBehaviour
             yield return new WaitForSeconds(3);
             StartGame = true;
             SaveMe = false;
-            StopCoroutine(WaitForWithSaveMe());
+            yield break;
         }
     }
 }

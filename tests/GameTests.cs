@@ -105,8 +105,15 @@ public class GameTests
 		Assert.True (bot.anim.GetBool ("Dead"));
 		Assert.True (bot.DestroyScript.enabled);
 		Assert.Equal (Runner.TargetForShoot.transform, Runner.FindObj);
-		Run ("wait 2");
+		// Aimed at the body again, fire is pressed on the first frame after it goes.
+		Run ("click Bot");
+		for (int i = 0; i < 99 && bot != null; i++)
+		{
+			Run ("wait 0.02");
+		}
 		Assert.True (bot == null);
+		Run ("down Fire", "wait 0.02", "up Fire");
+		Assert.Equal (Runner.TargetForShoot.transform, Runner.FindObj);
 	}
 
 	[Fact]
@@ -151,7 +158,7 @@ public class GameTests
 		Run ("click Turret");
 		GameObject sound = Find ("Sound(Clone)");
 		Until (() => Find ("CreatePoint").transform.position.z == 90);
-		Assert.Contains (GameObject.FindGameObjectsWithTag ("Scene"), c => c.transform.position.z == 60);
+		Assert.Single (GameObject.FindGameObjectsWithTag ("Scene"), c => c.transform.position.z == 60);
 		Assert.True (sound == null);
 		for (int i = 0; i < 10 && Find ("Chunk1(Clone)") == null; i++)
 		{

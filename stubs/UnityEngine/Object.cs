@@ -49,7 +49,8 @@ namespace UnityEngine
 
 		internal override bool Gone => destroyed || gameObject.destroyed;
 
-		public T GetComponent<T> () where T : Component => gameObject.GetComponent<T> ();
+		// As in the engine, a destroyed component can no longer be asked for its siblings.
+		public T GetComponent<T> () where T : Component => Gone ? throw new InvalidOperationException (gameObject.name + " has been destroyed") : gameObject.GetComponent<T> ();
 
 		internal virtual Component Clone () => (Component) MemberwiseClone ();
 	}
