@@ -107,11 +107,7 @@ public class GameTests
 		Assert.Equal (Runner.TargetForShoot.transform, Runner.FindObj);
 		// Aimed at the body again, fire is pressed on the first frame after it goes.
 		Run ("click Bot");
-		for (int i = 0; i < 99 && bot != null; i++)
-		{
-			Run ("wait 0.02");
-		}
-		Assert.True (bot == null);
+		Until (() => bot == null, 99);
 		Run ("down Fire", "wait 0.02", "up Fire");
 		Assert.Equal (Runner.TargetForShoot.transform, Runner.FindObj);
 	}

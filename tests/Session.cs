@@ -33,10 +33,10 @@ static class Session
 		Run (commands);
 	}
 
-	// Plays frames until done, for at most 20 seconds.
-	public static void Until (Func<bool> done)
+	// Plays frames until done, for at most the given frames (20 seconds unless told).
+	public static void Until (Func<bool> done, int frames = 1000)
 	{
-		for (int i = 0; i < 1000 && !done (); i++)
+		for (int i = 0; i < frames && !done (); i++)
 		{
 			Run ("wait 0.02");
 		}
